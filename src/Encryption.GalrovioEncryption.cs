@@ -146,7 +146,8 @@ using Galrovio.Helper;
         public byte[] FileRead(System.IO.FileStream Infile, int nCount)
         {
             byte[] lpBuf = new byte[nCount];
-            Infile.Read(lpBuf, 0, (int)nCount);
+            nCount = Infile.ReadAtLeast(lpBuf, nCount, false);
+            System.Array.Resize(ref lpBuf, nCount);
             EncryptDataStream(lpBuf, nCount);
             return lpBuf;
         }
@@ -161,11 +162,11 @@ using Galrovio.Helper;
         public string FileReadString(System.IO.FileStream Infile, int nCount)
         {
             byte[] lpBuf = new byte[nCount];
-            Infile.Read(lpBuf, 0, (int)nCount);
+            nCount = Infile.ReadAtLeast(lpBuf, nCount, false);
 
             long filepos = Infile.Position;
             EncryptDataStream(lpBuf, nCount);
-            char[] charpara = System.Text.Encoding.Unicode.GetChars(lpBuf);
+            char[] charpara = System.Text.Encoding.Unicode.GetChars(lpBuf, 0, nCount);
             string outparameter = new string(charpara);
             return outparameter;
         }

@@ -119,7 +119,7 @@ using Galrovio.Helper;
                 {
                     if (StreamBlockPos <= StreamBlkSize)
                     {
-                        data[datapointer] = (byte)(data[datapointer] ^ (int)StreamKey[StreamKeyPos]);
+                        data[datapointer] = (byte)(data[datapointer] ^ StreamKey[StreamKeyPos]);
                         StreamBlockPos++;
                         datapointer++;
                     }
@@ -164,11 +164,8 @@ using Galrovio.Helper;
             byte[] lpBuf = new byte[nCount];
             nCount = Infile.ReadAtLeast(lpBuf, nCount, false);
 
-            long filepos = Infile.Position;
             EncryptDataStream(lpBuf, nCount);
-            char[] charpara = System.Text.Encoding.Unicode.GetChars(lpBuf, 0, nCount);
-            string outparameter = new string(charpara);
-            return outparameter;
+            return new string(System.Text.Encoding.Unicode.GetChars(lpBuf, 0, nCount));
         }
         #endregion
         #region FileWrite
@@ -181,8 +178,7 @@ using Galrovio.Helper;
         public void FileWrite(System.IO.FileStream Infile, byte[] lpBuf, int nCount)
         {
             EncryptDataStream(lpBuf, nCount);
-            Infile.Write(lpBuf, 0, (int)nCount);
-            return;
+            Infile.Write(lpBuf, 0, nCount);
         }
         #endregion
         #region FileWriteString
@@ -194,9 +190,9 @@ using Galrovio.Helper;
         public void FileWriteString(System.IO.FileStream Infile, string sText)
         {
             byte[] lpbuf = Formatting.GetBytes(sText);
-            long datalength = sText.Length * sizeof(char);
-            EncryptDataStream(lpbuf, (int)datalength);
-            Infile.Write(lpbuf, 0, (int)datalength);
+            int datalength = sText.Length * sizeof(char);
+            EncryptDataStream(lpbuf, datalength);
+            Infile.Write(lpbuf, 0, datalength);
         }
         #endregion
         #region EncryptHexString
@@ -224,7 +220,7 @@ using Galrovio.Helper;
 
                 if (i == 0)
                 {
-                    orig = (actual + 1);
+                    orig = actual + 1;
                 }
                 else
                 {
@@ -236,7 +232,6 @@ using Galrovio.Helper;
                 s[i] = del[orig];
             }
             s[len] = 0;
-            return;
         }
         #endregion
         #region DecryptHexString
@@ -249,7 +244,7 @@ using Galrovio.Helper;
 
         public string DecryptHexString(string str, int len)
         {
-            string del = ("0123456789ABCDEF");
+            string del = "0123456789ABCDEF";
             int def, j;
             int org = 0;
             System.Text.StringBuilder outstr = new System.Text.StringBuilder(str);
@@ -267,20 +262,20 @@ using Galrovio.Helper;
 
                 if (i == 0)
                 {
-                    j = (1);
+                    j = 1;
                 }
                 else
                 {
-                    j = (org + 1);
+                    j = org + 1;
                 }
 
                 if (def < j)
                 {
-                    org = (del.Length + def) - j;
+                    org = del.Length + def - j;
                 }
                 else
                 {
-                    org = (def - j);
+                    org = def - j;
 
                 }
                 outstr[i] = del[org];

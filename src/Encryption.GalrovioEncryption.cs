@@ -211,11 +211,11 @@ using Galrovio.Helper;
             {
                 if (s[i] >= 'A')
                 {
-                    actual = (10 + s[i]) - 65;
+                    actual = 10 + s[i] - 'A';
                 }
                 else
                 {
-                    actual = (s[i] - 48);
+                    actual = s[i] - '0';
                 }
 
                 if (i == 0)
@@ -253,11 +253,11 @@ using Galrovio.Helper;
             {
                 if (str[i] >= 'A')
                 {
-                    def = ((10 + str[i]) - 65);
+                    def = 10 + str[i] - 'A';
                 }
                 else
                 {
-                    def = (str[i] - 48);
+                    def = str[i] - '0';
                 }
 
                 if (i == 0)
